@@ -1,0 +1,10 @@
+using UnityEngine;
+
+
+/// <summary>
+/// Component that holds webcam behaviour functions
+/// </summary>
+[RequireComponent(typeof(Camera))]
+public class WebCamBehaviour : WebCamAbstractBehaviour
+{
+}
