@@ -45,9 +45,9 @@ public class GyroCam : MonoBehaviour
         // Check if the user has location service enabled.
         if (!Input.location.isEnabledByUser)
         {
-            // Execution continues after this dispatch, so a later check may dispatch the disabled
-            // event again.
+            // Without location services there is nothing to wait for.
             EventManager.instance.DispatchOnWindIndicatorDisabled();
+            yield break;
         }
         // Wait until service initializes
         while (Input.location.status == LocationServiceStatus.Initializing && maxWait > 0)

@@ -132,15 +132,15 @@ public class diceController : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Attacker 1 against defender 6 is meant to be a defender win, but the later total comparisons
-	/// overwrite it. A tie gives a draw even in that case. Otherwise, a higher attacker total wins.
+	/// Attacker 1 against defender 6 is a defender win, whatever the totals. Otherwise a tie gives a
+	/// draw and a higher attacker total wins.
 	/// </summary>
 	public string getDidMeleeAttackerWin(){
 		string WinningCombatent = "attacker";
 		//expection
 		//DEFENDER ROLL6=6 ATTACKER = 1;
 		if(this.meleeResultAttackerRoll==1 && this.meleeResultDefenderRoll==6){ //DEFENDER WINS. ALWAYS
-			WinningCombatent = "defender";
+			return "defender";
 		}
 
 		int AttackerTotal = this.meleeResultAttackerRoll+System.Convert.ToInt16(this.meleeResultAttackerModifier);

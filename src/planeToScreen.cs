@@ -10,14 +10,12 @@ public class planeToScreen : MonoBehaviour {
 		//http://answers.unity3d.com/questions/564241/scale-plane-to-fit-to-camera-view-exact.html
 		
 		Camera cam = Camera.main;
-		// The plane sits at twice the near plane distance plus 2, so it is always beyond the near
-		// clip.
+		// The plane sits one unit beyond the near clip plane.
 		float distance = cam.nearClipPlane + 1f;
 		
-		this.transform.position = cam.transform.position + cam.transform.forward * 2 * distance;
+		this.transform.position = cam.transform.position + cam.transform.forward * distance;
 		
-		// The height is worked out at distance, but the plane is placed at 2×distance. That makes
-		// it half the visible height there.
+		// The height is worked out at the plane's distance, so the plane fills the view's height.
 		var frustumHeight = Mathf.Tan(cam.fieldOfView * Mathf.Deg2Rad * 0.5f) * distance * 2;
 		var hFactor = 0f; //lower the plane.
 		var diff = frustumHeight * hFactor;

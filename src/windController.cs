@@ -27,6 +27,7 @@ public class windController : MonoBehaviour
 
 	void HandleOnWindIndicatorDisabled ()
 	{
+		windDisabled = true;
 	}
 
 	void HandleOnTabMenuClose (int iA)
