@@ -102,7 +102,7 @@ namespace UnityEngine {
 			}
 		}
 
-		static float Wrap(float a) { a %= 360f; return a < 0 ? a + 360f : a; }
+		static float Wrap(float a) { a %= 360f; return a < 0 ? a + 360f : a + 0f; }
 	}
 
 	public struct Matrix4x4 {
