@@ -18,7 +18,7 @@ namespace Tests {
 			float distance = Get<Camera>("GyroCam").nearClipPlane + 1;
 			foreach (string plane in new[] { "webCamController", "planeToScreen" }) {
 				Transform t = Find(plane).transform;
-				Assert.Equal(distance, t.position.magnitude, 4);
+				Assert.Equal(new Vector3(0, 0, distance), t.position);
 				float height = 2 * Mathf.Tan(30 * Mathf.Deg2Rad) * distance;
 				Assert.Equal(height, t.localScale.y, 4);
 				Assert.Equal(height * 16 / 9, t.localScale.x, 4);

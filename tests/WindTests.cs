@@ -97,12 +97,14 @@ namespace Tests {
 			Assert.All(streaks, s => Assert.True(s.activeSelf && s.animation.isPlaying));
 		}
 
+		static bool Near(Vector3 a, Vector3 b) { return Vector3.Dot(a - b, a - b) < 1e-6f; }
+
 		[Fact]
 		public void J10_CameraFollowsTheGyroAroundTheOriginAndTheArrowFollowsHeading() {
 			Start("device heading 0", "wait 0.1");
 			Transform cam = Find("GyroCam").transform;
-			Assert.True((cam.position + cam.forward * 0.2f).magnitude < 1e-4f);
-			Assert.True((cam.forward - new Vector3(0, -1, 0)).magnitude < 1e-3f);
+			Assert.True(Near(cam.position, cam.forward * -0.2f));
+			Assert.True(Near(cam.forward, new Vector3(0, -1, 0)));
 			float yaw = Yaw("compassArrow");
 			Run("device heading 30", "wait 0.1");
 			SameAngle(yaw - 30, Yaw("compassArrow"));
@@ -110,8 +112,8 @@ namespace Tests {
 			Quaternion attitude = Quaternion.AngleAxis(50, Vector3.right);
 			Run(string.Format(System.Globalization.CultureInfo.InvariantCulture, "device gyro {0} {1} {2} {3}", attitude.x, attitude.y, attitude.z, attitude.w), "wait 0.1");
 			Vector3 expected = Quaternion.Euler(90, 180, 0) * attitude * new Quaternion(0, 0, 1, 0) * Vector3.forward;
-			Assert.True((cam.forward - expected).magnitude < 1e-3f);
-			Assert.True((cam.position + cam.forward * 0.2f).magnitude < 1e-4f);
+			Assert.True(Near(cam.forward, expected));
+			Assert.True(Near(cam.position, cam.forward * -0.2f));
 		}
 	}
 }

@@ -91,7 +91,7 @@ public class UIButton : AutoSpriteControlBase {
 
 /// <summary>A tap steps to the next state, then calls the method.</summary>
 public class UIStateToggleBtn : UIButton {
-	public int stateCount = 2;
+	const int stateCount = 2;
 	public int StateNum { get; private set; }
 	public void SetState(int s) { StateNum = s; }
 

@@ -279,12 +279,12 @@ namespace UnityEngine {
 			return null;
 		}
 
-		public Vector3 TransformPoint(Vector3 p) {
+		internal Vector3 TransformPoint(Vector3 p) {
 			Vector3 q = localPosition + localRotation * Vector3.Scale(localScale, p);
 			return parentRef == null ? q : parentRef.TransformPoint(q);
 		}
 
-		public Vector3 InverseTransformPoint(Vector3 p) {
+		internal Vector3 InverseTransformPoint(Vector3 p) {
 			Vector3 q = parentRef == null ? p : parentRef.InverseTransformPoint(p);
 			Vector3 r = Quaternion.Inverse(localRotation) * (q - localPosition);
 			return new Vector3(Div(r.x, localScale.x), Div(r.y, localScale.y), Div(r.z, localScale.z));
@@ -303,7 +303,7 @@ namespace UnityEngine {
 		}
 
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
-		public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
+		internal Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
 		public Vector3 forward { get { return rotation * Vector3.forward; } }
 	}
 

@@ -13,7 +13,7 @@ public abstract class TrackableBehaviour : MonoBehaviour {
 
 	List<ITrackableEventHandler> handlers = new List<ITrackableEventHandler>();
 	public string mTrackableName = "";
-	public Status CurrentStatus { get; private set; }
+	Status currentStatus;
 	public string TrackableName { get { return mTrackableName; } }
 
 	public void RegisterTrackableEventHandler(ITrackableEventHandler handler) { handlers.Add(handler); }
@@ -26,8 +26,8 @@ public abstract class TrackableBehaviour : MonoBehaviour {
 			target = BehaviourComponentFactory.Instance.AddImageTargetBehaviour(new GameObject(targetName));
 			target.mTrackableName = targetName;
 		}
-		Status previous = target.CurrentStatus;
-		target.CurrentStatus = status;
+		Status previous = target.currentStatus;
+		target.currentStatus = status;
 		foreach (ITrackableEventHandler h in target.handlers.ToArray()) h.OnTrackableStateChanged(previous, status);
 	}
 }
