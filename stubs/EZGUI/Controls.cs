@@ -63,9 +63,12 @@ public abstract class AutoSpriteControlBase : MonoBehaviour, IUIObject {
 		if (changeDelegate != null) changeDelegate(this);
 	}
 
-	/// <summary>Host call: a pointer event on this control. A hidden, disabled or inactive control takes none.</summary>
+	/// <summary>A hidden, disabled or inactive control takes no input.</summary>
+	protected bool TakesInput() { return !hidden && controlIsEnabled && gameObject.activeInHierarchy; }
+
+	/// <summary>Host call: a pointer event on this control.</summary>
 	public bool Deliver(POINTER_INFO.INPUT_EVENT evt, Vector3 devicePos) {
-		if (hidden || !controlIsEnabled || !gameObject.activeInHierarchy) return false;
+		if (!TakesInput()) return false;
 		POINTER_INFO ptr = new POINTER_INFO();
 		ptr.evt = evt;
 		ptr.devicePos = devicePos;
@@ -144,7 +147,7 @@ public class UISlider : AutoSpriteControlBase {
 
 	/// <summary>Host call: drag the knob to value (0 to 1), then let go.</summary>
 	public bool Drag(float value) {
-		if (IsHidden() || !controlIsEnabled || !gameObject.activeInHierarchy) return false;
+		if (!TakesInput()) return false;
 		Value = value;
 		Deliver(POINTER_INFO.INPUT_EVENT.DRAG, Vector3.zero);
 		return Deliver(POINTER_INFO.INPUT_EVENT.RELEASE, Vector3.zero);
@@ -160,7 +163,7 @@ public class UITextField : AutoSpriteControlBase {
 
 	/// <summary>Host call: type text, one character at a time, each through the validation delegate.</summary>
 	public bool Type(string typed) {
-		if (IsHidden() || !controlIsEnabled || !gameObject.activeInHierarchy) return false;
+		if (!TakesInput()) return false;
 		foreach (char c in typed) {
 			string next = Text + c;
 			int insertionPoint = next.Length;

@@ -61,7 +61,7 @@ namespace UnityEngine {
 				}
 			} else if (c != null) {
 				MonoBehaviour mb = c as MonoBehaviour;
-				if (mb != null && mb.enabled && mb.awoken && mb.gameObject.activeInHierarchy) mb.SendMessage("OnDisable");
+				if (mb != null && mb.gameObject.activeInHierarchy) mb.Deactivate();
 				c.destroyed = true;
 				c.gameObject.components.Remove(c);
 			} else {
