@@ -73,8 +73,8 @@ namespace Example {
 			return p;
 		}
 
-		UIPanelManager Manager(string name) {
-			UIPanelManager m = Obj(name, null).AddComponent<UIPanelManager>();
+		UIPanelManager Manager(string name, GameObject parent) {
+			UIPanelManager m = Obj(name, parent).AddComponent<UIPanelManager>();
 			Managers.Add(m);
 			return m;
 		}
@@ -98,17 +98,8 @@ namespace Example {
 			diceController dice = Obj("diceController", null).AddComponent<diceController>();
 			Obj("objectRecycleManager", null).AddComponent<objectRecycleManager>();
 
-			GameObject backerGo = Obj("UI_UnlockBackerController", null);
-			UI_UnlockBackerController backer = backerGo.AddComponent<UI_UnlockBackerController>();
-			backer.labelMsgRef = Text("emailLabel", backerGo, "EMAIL");
-			backer.inputTextRef = Control<UITextField>("emailField", backerGo, null);
-			backer.labelPWDMsgRef = Text("passwordLabel", backerGo, "PASSWORD");
-			backer.inputTextPasswordRef = Control<UITextField>("passwordField", backerGo, null);
-			backer.BTNSubmitRef = Button("submitButton", backerGo, "SUBMIT", backer, "EventProcessUserLogin");
-			backer.BTNCreateAccountRef = Button("createAccountButton", backerGo, "CREATE ACCOUNT", backer, "EventCreateUserAccount");
-			Button("closeBackerButton", backerGo, "CLOSE", backer, "EventCloseBackerMenu");
-			backer.errorMsgRef = Hidden(Text("errorMsg", backerGo, ""));
-			backer.successMsgRef = Hidden(Text("successMsg", backerGo, ""));
+			// Awake sets the instance that the home menu and ship tabs read; its form is menu panel 1.
+			UI_UnlockBackerController backer = Obj("UI_UnlockBackerController", null).AddComponent<UI_UnlockBackerController>();
 
 			// The world: compass arrow, wind indicator, direction arrow, cameras and planes.
 			GameObject compassArrow = Obj("compassArrow", null);
@@ -174,8 +165,8 @@ namespace Example {
 			uvTest.AddComponent<messhUVTest>();
 
 			// The menus, and the center panels that the tabs and dice bring in.
-			UIPanelManager menu = Manager("menuPanelManager");
-			UIPanelManager center = Manager("centerPanelManager");
+			UIPanelManager menu = Manager("menuPanelManager", null);
+			UIPanelManager center = Manager("centerPanelManager", null);
 			game.menuPanelManagerRef = menu;
 			level.windControllerRef = wind;
 			wind.centerPanelManagerRef = center;
@@ -186,6 +177,7 @@ namespace Example {
 			dice.DirectionIndicatorRef = arrow;
 
 			UIPanel homePanel = Panel("UI_menuHomeController", menu, 0, true);
+			UIPanel backerPanel = Panel("backerPanel", menu, 1, false);
 			UIPanel aboutPanel = Panel("UI_aboutMenuController", menu, 2, false);
 			UIPanel continuePanel = Panel("UI_ContinuePrompt", menu, 3, false);
 			UIPanel hudPanel = Panel("UI_GameHUDController", menu, 4, false);
@@ -196,11 +188,23 @@ namespace Example {
 			UI_menuHomeController homeMenu = home.AddComponent<UI_menuHomeController>();
 			homeMenu.welcomeMsgRef = Text("welcomeMsg", home, "");
 			homeMenu.UI_PlayGameRef = Hidden(Button("playButton", home, "PLAY", homeMenu, "EventPlayGame"));
-			homeMenu.UI_ActivateBackerBtnRef = Button("activateBackerButton", home, "ACTIVATE BACKER", null, null);
+			homeMenu.UI_ActivateBackerBtnRef = Tab("activateBackerButton", home, "ACTIVATE BACKER", menu, backerPanel);
 			homeMenu.UI_BackerUnlockIconRef = Control<UIButton>("backerUnlockIcon", home, null);
 			homeMenu.UI_MoreGamesRef = Button("moreGamesButton", home, "MORE GAMES", homeMenu, "EventMoreGames");
 			homeMenu.locationCompassErrorTxtRef = Text("locationCompassError", home, "");
 			Tab("aboutTab", home, "ABOUT", menu, aboutPanel);
+
+			GameObject form = backerPanel.gameObject;
+			backer.labelMsgRef = Text("emailLabel", form, "EMAIL");
+			backer.inputTextRef = Control<UITextField>("emailField", form, null);
+			backer.labelPWDMsgRef = Text("passwordLabel", form, "PASSWORD");
+			backer.inputTextPasswordRef = Control<UITextField>("passwordField", form, null);
+			backer.BTNSubmitRef = Button("submitButton", form, "SUBMIT", backer, "EventProcessUserLogin");
+			backer.BTNCreateAccountRef = Button("createAccountButton", form, "CREATE ACCOUNT", backer, "EventCreateUserAccount");
+			Button("closeBackerButton", form, "CLOSE", backer, "EventCloseBackerMenu");
+			backer.errorMsgRef = Hidden(Text("errorMsg", form, ""));
+			backer.successMsgRef = Hidden(Text("successMsg", form, ""));
+			Tab("backerBackTab", form, "BACK", menu, homePanel);
 
 			GameObject aboutGo = aboutPanel.gameObject;
 			UI_aboutMenuController about = aboutGo.AddComponent<UI_aboutMenuController>();
@@ -218,6 +222,9 @@ namespace Example {
 			hudMenu.puaseButtonRef = Button("pauseButton", hud, "PAUSE", hudMenu, "EventPauseGame");
 			hudMenu.windTabRef = Tab("windTab", hud, "WIND", menu, windPanel);
 
+			// The melee tab brings in the sliders' panel, so that they reset in OnEnable.
+			UIPanelManager tools = Manager("toolPanelManager", hud);
+			UIPanel meleePanel = Panel("meleePanel", tools, 0, false);
 			GameObject tabsGo = Obj("UI_TabMenuHelper", hud);
 			UI_TabMenuHelper tabs = tabsGo.AddComponent<UI_TabMenuHelper>();
 			tabs.animeYPos = true;
@@ -225,7 +232,7 @@ namespace Example {
 			string[] tabNames = { "diceTab", "directionTab", "meleeTab", "hitTab", "recoveryTab" };
 			string[] tabLabels = { "DICE", "DIRECTION", "MELEE", "HIT", "RECOVERY" };
 			for (int i = 0; i < tabNames.Length; i++) {
-				UIPanelTab t = Tab(tabNames[i], tabsGo, tabLabels[i], null, null);
+				UIPanelTab t = Tab(tabNames[i], tabsGo, tabLabels[i], tools, tabNames[i] == "meleeTab" ? meleePanel : null);
 				t.transform.localPosition = new Vector3(-200 + 100 * i, 0, 0);
 				tabs.tabButtons.Add(t.gameObject);
 			}
@@ -245,9 +252,8 @@ namespace Example {
 			Control<UIButton>("UI_BackgroundOverlay", hud, null).gameObject.AddComponent<UI_BackgroundOverlay>().animateFade = true;
 			Control<UIButton>("UI_HeroBtnPulse", hud, null).gameObject.AddComponent<UI_HeroBtnPulse>();
 
-			GameObject melee = Obj("meleePanel", hud);
-			UI_sliderController attacker = Slider("attacker", melee, true, clip);
-			UI_sliderController defender = Slider("defender", melee, false, clip);
+			UI_sliderController attacker = Slider("attacker", meleePanel.gameObject, true, clip);
+			UI_sliderController defender = Slider("defender", meleePanel.gameObject, false, clip);
 			attacker.defenderControlRef = defender;
 			defender.attackerControlRef = attacker;
 
@@ -282,8 +288,8 @@ namespace Example {
 			meleeMenu.DefenderResultRef = Text("defenderResult", meleeResults, "");
 			meleeMenu.AttackerResultRef = Text("attackerResult", meleeResults, "");
 
-			HitPanel("UI_HitResults_Faering", "faering", 9, center, clip);
-			HitPanel("UI_HitResults_Longship", "longship", 10, center, clip);
+			HitPanel("UI_HitResults_Faering", "faering", 9, center, clip, dice, "EventGetRandomHitFaering");
+			HitPanel("UI_HitResults_Longship", "longship", 10, center, clip, dice, "EventGetRandomHitLongship");
 
 			GameObject windTest = Panel("UI_WindTestResultController", center, 13, false).gameObject;
 			UI_WindTestResultController windTestMenu = windTest.AddComponent<UI_WindTestResultController>();
@@ -333,10 +339,10 @@ namespace Example {
 			return s;
 		}
 
-		void HitPanel(string name, string prefix, int index, UIPanelManager center, AudioClip clip) {
+		void HitPanel(string name, string prefix, int index, UIPanelManager center, AudioClip clip, diceController dice, string reRoll) {
 			GameObject panel = Panel(name, center, index, false).gameObject;
 			UI_HitResults_Longship hits = panel.AddComponent<UI_HitResults_Longship>();
-			hits.ReRollBtnRef = Hidden(Button(prefix + "ReRollButton", panel, "RE-ROLL", null, null));
+			hits.ReRollBtnRef = Hidden(Button(prefix + "ReRollButton", panel, "RE-ROLL", dice, reRoll));
 			hits.ResultsRollTxtRef = Hidden(Text(prefix + "Result", panel, ""));
 			for (int i = 1; i <= 6; i++) hits.UIhitLocations.Add(Hidden(Control<UIButton>(prefix + "Location" + i, panel, null)));
 			hits.ShipHitCycleRef = clip;

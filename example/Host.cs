@@ -58,7 +58,7 @@ namespace Example {
 				case "device": Device(w); return;
 				case "screen": output.Write(Screen()); return;
 				case "show": output.WriteLine(Show(w[1])); return;
-				case "tap": Tap(w[1], w[2]); break;
+				case "tap": if (w.Length == 2) Done(Control<UIButton>(w[1]).Deliver(POINTER_INFO.INPUT_EVENT.TAP, Vector3.zero), line); else Tap(w[1], w[2]); break;
 				case "tab": Done(Control<UIPanelTab>(w[1]).Deliver(POINTER_INFO.INPUT_EVENT.TAP, Vector3.zero), line); break;
 				case "drag": Done(Control<UISlider>(w[1]).Drag(Number(w[2])), line); break;
 				case "touch": Done(Control<AutoSpriteControlBase>(w[1]).Deliver(POINTER_INFO.INPUT_EVENT.PRESS, new Vector3(Number(w[2]), Number(w[3]), 0)), line); break;
@@ -107,7 +107,7 @@ namespace Example {
 			return found.Length > 0 ? found[0] : null;
 		}
 
-		/// <summary>Through the buttons that call the method on that object; where no button does, the method is called as a button would.</summary>
+		/// <summary>Through the buttons that call the method on that object; where no button on a shown panel does, the method is called as a button would.</summary>
 		void Tap(string name, string method) {
 			GameObject go = Scene.Find(name);
 			if (go == null) {
@@ -117,7 +117,7 @@ namespace Example {
 			List<UIButton> buttons = new List<UIButton>();
 			foreach (GameObject root in Scene.Roots) {
 				foreach (UIButton b in root.GetComponentsInChildren<UIButton>(true)) {
-					if (b.scriptWithMethodToInvoke != null && b.scriptWithMethodToInvoke.gameObject == go && b.methodToInvoke == method) buttons.Add(b);
+					if (b.scriptWithMethodToInvoke != null && b.scriptWithMethodToInvoke.gameObject == go && b.methodToInvoke == method && OnShownPanel(b.transform)) buttons.Add(b);
 				}
 			}
 			foreach (UIButton b in buttons) if (b.Deliver(POINTER_INFO.INPUT_EVENT.TAP, Vector3.zero)) return;
@@ -136,6 +136,11 @@ namespace Example {
 				return;
 			}
 			output.WriteLine("no method " + method + " on " + name);
+		}
+
+		static bool OnShownPanel(Transform t) {
+			for (; t != null; t = t.parent) if (t.GetComponent<UIPanelBase>() != null) return t.gameObject.activeInHierarchy;
+			return true;
 		}
 
 		static string Quote(string text) { return " \"" + text.Replace("\n", "\\n") + "\""; }

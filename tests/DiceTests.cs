@@ -48,7 +48,9 @@ namespace Tests {
 
 		[Fact]
 		public void J13_MeleeSlidersSetModifiersAndBothRollsBringTheResult() {
-			string screen = Start("wait 0.1", Play, "drag attacker 0.83", "drag defender 0.27");
+			string screen = Start("wait 0.1", Play);
+			Assert.Null(Line(screen, "attackerSlider"));
+			screen = Run("tab meleeTab", "drag attacker 0.83", "drag defender 0.27");
 			Assert.Equal("attackerReading text \"&3\"", Line(screen, "attackerReading"));
 			Assert.EndsWith("value=0.80", Line(screen, "attackerSlider"));
 			Assert.Equal("defenderReading text \"-2\"", Line(screen, "defenderReading"));
@@ -65,10 +67,13 @@ namespace Tests {
 			string winner = a == 1 && d == 6 ? "DEFENDER WINS" : a + 3 > d - 2 ? "ATTACKER WINS" : "DEFENDER WINS";
 			Assert.Equal("winText text \"" + winner + "\"", Line(screen, "winText"));
 
-			screen = Run("tap UI_GameHUDController EventPauseGame", "tap UI_pauseGameController EventUnPauseGame");
+			screen = Run("tap UI_TabMenuHelper EventCloseActiveTab", "tab meleeTab");
 			Assert.Equal("attackerReading text \"0\"", Line(screen, "attackerReading"));
 			Assert.Equal("attackerSlider UISlider value=0.50", Line(screen, "attackerSlider"));
 			Assert.NotNull(Line(screen, "defenderRollButton"));
+			screen = Run("tap attacker EventRollButton", "tap defender EventRollButton");
+			Assert.Contains("centerPanelManager: 8 UI_meleeAttackResults", screen);
+			Assert.Contains("DEFENDER ROLLED: " + diceController.instance.meleeResultDefenderRoll, Line(screen, "defenderResult"));
 		}
 
 		[Theory]
@@ -94,7 +99,7 @@ namespace Tests {
 		[Theory]
 		[InlineData("EventGetRandomHitLongship", "10 UI_HitResults_Longship", "longship")]
 		[InlineData("EventGetRandomHitFaering", "9 UI_HitResults_Faering", "faering")]
-		public void J14_HitLocationsFlashThenTheResultShowsWithABounce(string method, string panel, string prefix) {
+		public void J14_HitLocationsFlashThenTheResultShowsWithABounceAndReRollsAgain(string method, string panel, string prefix) {
 			string screen = Start("wait 0.1", "tap diceController " + method, "wait 0.5");
 			Assert.Contains("centerPanelManager: " + panel, screen);
 			Assert.Equal(1, Enumerable.Range(1, 6).Count(i => Line(screen, prefix + "Location" + i) != null));
@@ -107,6 +112,11 @@ namespace Tests {
 			Assert.NotNull(Line(screen, prefix + "ReRollButton"));
 			Run("wait 1");
 			Assert.Equal(Vector3.one, Find(prefix + "Location" + n).transform.localScale);
+
+			screen = Run("tap " + prefix + "ReRollButton", "wait 0.5");
+			Assert.Null(Line(screen, prefix + "Result"));
+			for (int i = 0; i < 60 && Line(screen, prefix + "Result") == null; i++) screen = Run("wait 0.05");
+			Assert.Equal(prefix + "Result text \"RESULT: " + diceController.instance.getRollResults() + "\"", Line(screen, prefix + "Result"));
 		}
 
 		[Fact]

@@ -9,6 +9,7 @@ namespace Tests {
 	public class HudAndBackerTests : SceneTest {
 		const string Play = "tap UI_menuHomeController EventPlayGame";
 		const string Submit = "tap UI_UnlockBackerController EventProcessUserLogin";
+		const string OpenForm = "tab activateBackerButton";
 
 		static int FreePort() {
 			TcpListener l = new TcpListener(IPAddress.Loopback, 0);
@@ -21,7 +22,7 @@ namespace Tests {
 		string SignIn(int port) {
 			Environment.SetEnvironmentVariable("WWW_HOST_OVERRIDE", "http://127.0.0.1:" + port);
 			try {
-				string screen = Start("wait 0.1", "type emailField viking@example.org", "type passwordField secret", Submit);
+				string screen = Start("wait 0.1", OpenForm, "type emailField viking@example.org", "type passwordField secret", Submit);
 				Assert.Null(Line(screen, "submitButton"));
 				for (int i = 0; i < 100 && Line(screen, "errorMsg") == null; i++) screen = Run("wait 0.1");
 				Assert.NotNull(Line(screen, "submitButton"));
@@ -76,12 +77,14 @@ namespace Tests {
 			}
 			Assert.Equal("errorMsg text \"[#FF0000]BACKER SIGN-IN IS NOT AVAILABLE IN THIS BUILD\"", Line(screen, "errorMsg"));
 			Assert.Null(Line(Run("type emailField x"), "errorMsg"));
-			Assert.Contains("busseTab UIPanelTab \"BUSSE\" disabled", Line(Run(Play), "busseTab"));
+			Assert.Contains("menuPanelManager: 1 backerPanel", screen);
 
 			screen = Run("tap UI_UnlockBackerController EventCloseBackerMenu", "tap UI_UnlockBackerController EventCreateUserAccount");
 			Assert.Equal("emailField UITextField \"\"", Line(screen, "emailField"));
 			Assert.Equal("passwordField UITextField \"\"", Line(screen, "passwordField"));
 			Assert.Contains("OpenURL: https://www.backer-service.example/users/user.php?method=register", Output.ToString());
+			Assert.Contains("menuPanelManager: 0 UI_menuHomeController", Run("tab backerBackTab"));
+			Assert.Contains("busseTab UIPanelTab \"BUSSE\" disabled", Line(Run(Play), "busseTab"));
 		}
 
 		[Fact]
@@ -92,7 +95,7 @@ namespace Tests {
 
 		[Fact]
 		public void SignInWithAnEmptyPasswordAsksForBothAndSendsNothing() {
-			string screen = Start("wait 0.1", "type emailField viking@example.org", Submit);
+			string screen = Start("wait 0.1", OpenForm, "type emailField viking@example.org", Submit);
 			Assert.Equal("errorMsg text \"[#FF0000]PLEASE ENTER A VALID\\nUSER EMAIL / PASSWORD\"", Line(screen, "errorMsg"));
 			Assert.NotNull(Line(screen, "submitButton"));
 			Assert.False(WWW.anyPending);

@@ -10,6 +10,7 @@ namespace Tests {
 			Assert.NotNull(Line(screen, "activateBackerButton"));
 			Assert.NotNull(Line(screen, "backerUnlockIcon"));
 			Assert.Null(Line(screen, "welcomeMsg"));
+			Assert.Null(Line(screen, "emailField"));
 			Assert.Null(Line(screen, "moreGamesButton"));
 			Assert.False(Get<UIButton>("moreGamesButton").controlIsEnabled);
 			Assert.NotNull(Line(screen, "playButton"));
