@@ -87,14 +87,20 @@ namespace Tests {
 			for (int i = 1; i < 5; i++) Assert.True(times[i] > times[i - 1]);
 
 			Run(Play, "wait 3");
-			Assert.All(streaks, s => Assert.True(s.animation.isPlaying));
+			Assert.All(streaks, s => Assert.True(Plays(s)));
 			SameAngle(Saved() + 180, Yaw("windRing"));
 			SameAngle(Saved() + 180, Yaw("WindsHolder"));
 			Run("tap windController EventHideWind");
 			Assert.False(Find("windRing").activeSelf);
 			Run("tab diceTab", "tap UI_TabMenuHelper EventCloseActiveTab");
 			Assert.True(Find("windRing").activeSelf);
-			Assert.All(streaks, s => Assert.True(s.activeSelf && s.animation.isPlaying));
+			Assert.All(streaks, s => Assert.True(s.activeSelf && Plays(s)));
+		}
+
+		/// <summary>A clip that ends in a frame's animation step is restarted by the next frame's Update.</summary>
+		bool Plays(GameObject streak) {
+			if (!streak.animation.isPlaying) Run("wait 0.02");
+			return streak.animation.isPlaying;
 		}
 
 		static bool Near(Vector3 a, Vector3 b) { return Vector3.Dot(a - b, a - b) < 1e-6f; }
