@@ -58,9 +58,9 @@ namespace Tests {
 
 		[Fact]
 		public void J22_DeleteAllWipesSavedPreferencesAndUvTestShiftsV() {
-			Start("wait 0.1", "tap UI_menuHomeController EventPlayGame");
+			Start("wait 0.1", Play);
 			Assert.True(PlayerPrefs.HasKey("savedWindDirection"));
-			string screen = Start(true, "wait 0.1", "tap UI_menuHomeController EventPlayGame");
+			string screen = Start(true, "wait 0.1", Play);
 			Assert.Contains("menuPanelManager: 4 UI_GameHUDController", screen);
 			Assert.Equal(new[] { 0.5f, 0.5f, 1.5f, 1.5f }, Get<SkinnedMeshRenderer>("messhUVTest").sharedMesh.uv.Select(uv => uv.y));
 			Assert.Contains("1_1", Output.ToString());

@@ -6,7 +6,6 @@ using Xunit;
 
 namespace Tests {
 	public class DiceTests : SceneTest {
-		const string Play = "tap UI_menuHomeController EventPlayGame";
 
 		static int Shown(string screen, string name) { return int.Parse(Line(screen, name).Split('"')[1]); }
 

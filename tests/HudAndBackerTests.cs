@@ -7,7 +7,6 @@ using Xunit;
 
 namespace Tests {
 	public class HudAndBackerTests : SceneTest {
-		const string Play = "tap UI_menuHomeController EventPlayGame";
 		const string Submit = "tap UI_UnlockBackerController EventProcessUserLogin";
 		const string OpenForm = "tab activateBackerButton";
 

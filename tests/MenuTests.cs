@@ -30,7 +30,7 @@ namespace Tests {
 		[InlineData("fail")]
 		[InlineData("timeout")]
 		public void J10_LocationServiceThatIsOffFailsOrTimesOutDisablesTheWind(string location) {
-			Start("device location " + location, "wait 21", "tap UI_menuHomeController EventPlayGame");
+			Start("device location " + location, "wait 21", Play);
 			string screen = Run("tap windController EventHideWind");
 			Assert.Equal("windTab UIPanelTab \"WIND\" disabled alpha=0.34", Line(screen, "windTab"));
 			Assert.False(Get<BoxCollider>("windTab").enabled);
@@ -39,13 +39,13 @@ namespace Tests {
 
 		[Fact]
 		public void J2_PlayStartsARandomWindThatASecondStartContinues() {
-			string screen = Start("wait 0.1", "tap UI_menuHomeController EventPlayGame");
+			string screen = Start("wait 0.1", Play);
 			Assert.Contains("menuPanelManager: 4 UI_GameHUDController", screen);
 			Assert.True(Find("windIndicatorPlane").renderer.enabled);
 			float saved = PlayerPrefs.GetFloat("savedWindDirection");
 			SameAngle(saved, Yaw("windPointer"));
 
-			screen = Start("wait 0.1", "tap UI_menuHomeController EventPlayGame");
+			screen = Start("wait 0.1", Play);
 			Assert.Contains("menuPanelManager: 3 UI_ContinuePrompt", screen);
 			Assert.False(Find("windIndicatorPlane").renderer.enabled);
 			screen = Run("tap UI_ContinuePrompt EventLoadGame");
@@ -55,9 +55,9 @@ namespace Tests {
 
 		[Fact]
 		public void J2_NewGameFromTheContinuePromptStartsANewWind() {
-			Start("wait 0.1", "tap UI_menuHomeController EventPlayGame");
+			Start("wait 0.1", Play);
 			float saved = PlayerPrefs.GetFloat("savedWindDirection");
-			string screen = Start("wait 0.1", "tap UI_menuHomeController EventPlayGame", "tap UI_ContinuePrompt EventNewGame");
+			string screen = Start("wait 0.1", Play, "tap UI_ContinuePrompt EventNewGame");
 			Assert.Contains("menuPanelManager: 4 UI_GameHUDController", screen);
 			Assert.NotEqual(saved, PlayerPrefs.GetFloat("savedWindDirection"));
 			SameAngle(PlayerPrefs.GetFloat("savedWindDirection"), Yaw("windPointer"));
@@ -65,7 +65,7 @@ namespace Tests {
 
 		[Fact]
 		public void J3_PauseResumeAndHome() {
-			Start("wait 0.1", "tap UI_menuHomeController EventPlayGame", "tab diceTab");
+			Start("wait 0.1", Play, "tab diceTab");
 			Assert.Contains("menuPanelManager: 5 UI_pauseGameController", Run("tap UI_GameHUDController EventPauseGame"));
 			Assert.Contains("menuPanelManager: 4 UI_GameHUDController", Run("tap UI_pauseGameController EventUnPauseGame"));
 			string screen = Run("tap UI_GameHUDController EventPauseGame", "tap UI_pauseGameController EventHomeButton");
@@ -84,13 +84,13 @@ namespace Tests {
 
 		[Fact]
 		public void J4_SoundToggleIsKeptAcrossARestart() {
-			string screen = Start("wait 0.1", "tap UI_menuHomeController EventPlayGame", "tap UI_GameHUDController EventPauseGame");
+			string screen = Start("wait 0.1", Play, "tap UI_GameHUDController EventPauseGame");
 			Assert.Contains("state=0", Line(screen, "soundToggle"));
 			screen = Run("tap UI_SoundController EventToggleSound");
 			Assert.Equal(0, AudioListener.volume);
 			Assert.Contains("state=1", Line(screen, "soundToggle"));
 
-			screen = Start("wait 0.1", "tap UI_menuHomeController EventPlayGame", "tap UI_ContinuePrompt EventLoadGame", "tap UI_GameHUDController EventPauseGame");
+			screen = Start("wait 0.1", Play, "tap UI_ContinuePrompt EventLoadGame", "tap UI_GameHUDController EventPauseGame");
 			Assert.Contains("state=1", Line(screen, "soundToggle"));
 			Assert.Equal(0, AudioListener.volume);
 			screen = Run("tap UI_SoundController EventToggleSound");

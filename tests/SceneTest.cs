@@ -12,6 +12,7 @@ namespace Tests {
 	public abstract class SceneTest : IDisposable {
 		readonly TextWriter console = Console.Out;
 		readonly string prefs = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid() + ".prefs");
+		protected const string Play = "tap UI_menuHomeController EventPlayGame";
 		protected readonly StringWriter Output = new StringWriter();
 		protected Host Game;
 

@@ -4,7 +4,6 @@ using Xunit;
 
 namespace Tests {
 	public class WindTests : SceneTest {
-		const string Play = "tap UI_menuHomeController EventPlayGame";
 		static float Saved() { return PlayerPrefs.GetFloat("savedWindDirection"); }
 
 		GameObject[] Streaks() {
