@@ -26,7 +26,7 @@ namespace UnityEngine {
 
 	/// <summary>What the host calls: one frame, the quit, and a fresh scene. Unity itself plays this part on a phone.</summary>
 	public static class PlayerLoop {
-		static bool Runs(MonoBehaviour mb) {
+		internal static bool Runs(MonoBehaviour mb) {
 			return !mb.destroyed && mb.awoken && mb.enabled && mb.gameObject.activeInHierarchy;
 		}
 

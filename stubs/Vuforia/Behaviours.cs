@@ -12,7 +12,7 @@ public abstract class QCARAbstractBehaviour : MonoBehaviour {
 public static class QCARRuntimeUtilities {
 	public static bool IsQCAREnabled() {
 		foreach (QCARAbstractBehaviour q in Object.FindLive<QCARAbstractBehaviour>()) {
-			if (q.awoken && q.enabled && q.gameObject.activeInHierarchy) return true;
+			if (PlayerLoop.Runs(q)) return true;
 		}
 		return false;
 	}
