@@ -28,9 +28,11 @@ public class FPSHUD : MonoBehaviour
 
     void Update()
     {
+        // While paused at time scale 0 the frame time is 0 too: the frame is skipped, so the
+        // readout keeps its last value rather than taking in 0/0.
+        if (Time.deltaTime <= 0) return;
         timeleft -= Time.deltaTime;
-        // This averages per-frame rates scaled by timeScale. While paused at time scale 0, each
-        // frame adds 0, so the readout shows 0.0.
+        // This averages per-frame rates scaled by timeScale.
         accum += Time.timeScale / Time.deltaTime;
         ++frames;
 

@@ -19,6 +19,11 @@ public class UI_BackgroundOverlay : MonoBehaviour
         updateUI();
 	}
 
+    void OnDestroy()
+    {
+        EventManager.OnTabMenuClose -= HandleOnTabMenuClose;
+    }
+
 
     void HandleOnTabMenuClose(int iA)
     {   

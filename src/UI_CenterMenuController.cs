@@ -9,6 +9,11 @@ public class UI_CenterMenuController : MonoBehaviour
         EventManager.OnTabMenuClose += HandleOnTabMenuClose;
 	}
 
+    void OnDestroy()
+    {
+        EventManager.OnTabMenuClose -= HandleOnTabMenuClose;
+    }
+
     void HandleOnTabMenuClose(int iA)
     {
         // Only values below 100 dismiss the panel; 100 and above leave it open.

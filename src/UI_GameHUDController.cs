@@ -36,6 +36,7 @@ public class UI_GameHUDController : MonoBehaviour {
 	}
 
 	void SetupEventSubscriptions(){
+		RemoveEventSubscriptions();
 		EventManager.OnWindIndicatorDisabled += HandleOnWindIndicatorDisabled;
 	}
 	
@@ -44,6 +45,11 @@ public class UI_GameHUDController : MonoBehaviour {
 	
 	
 	void RemoveEventSubscriptions () { 
+		EventManager.OnWindIndicatorDisabled -= HandleOnWindIndicatorDisabled;
+	}
+	
+	void OnDestroy () {
+		RemoveEventSubscriptions();
 	}
 	
 	//Event Buttons

@@ -23,7 +23,7 @@ public class UI_HitResults_Longship : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
-		hitCount = UIhitLocations.Count - 1;
+		hitCount = UIhitLocations.Count;
 		hasStarted = true;
 		updateUI();
 	}

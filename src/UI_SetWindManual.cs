@@ -19,6 +19,10 @@ public class UI_SetWindManual : MonoBehaviour {
 		EventManager.OnTabMenuClose += HandleOnTabMenuClose;
 	}
 	
+	void OnDestroy () {
+		EventManager.OnTabMenuClose -= HandleOnTabMenuClose;
+	}
+	
 	void HandleOnTabMenuClose (int iA) {
 		windController.instance.showWindDirectionGhost(false);
 		touchPos = Vector3.zero;

@@ -39,6 +39,10 @@ public class UI_TabMenuHelper : MonoBehaviour {
 		EventManager.OnTabMenuClose += HandleOnTabMenuClose;
 	}
 	
+	void OnDestroy () {
+		EventManager.OnTabMenuClose -= HandleOnTabMenuClose;
+	}
+	
 	void OnEnable () {
 		for (int i = 0; i < tabButtons.Count; i += 1) {
 			GameObject ibutton 	= tabButtons[i];

@@ -11,12 +11,18 @@ public class UI_menuHomeController : MonoBehaviour {
 
 	/// <summary>
 	/// The handlers are subscribed in Awake so that backer and compass events raised before Start
-	/// still reach this menu. Nothing ever unsubscribes them.
+	/// still reach this menu. OnDestroy unsubscribes them.
 	/// </summary>
 	void Awake(){
 		EventManager.OnBackerDataUpdate += HandleOnBackerDataUpdate; 
 		EventManager.OnWindIndicatorDisabled += HandleOnWindIndicatorDisabled;
 		EventManager.OnLocationCompassEnabled += HandleOnLocationCompassEnabled;
+	}
+
+	void OnDestroy(){
+		EventManager.OnBackerDataUpdate -= HandleOnBackerDataUpdate;
+		EventManager.OnWindIndicatorDisabled -= HandleOnWindIndicatorDisabled;
+		EventManager.OnLocationCompassEnabled -= HandleOnLocationCompassEnabled;
 	}
 	
 	void Start () {

@@ -32,6 +32,10 @@ public class diceController : MonoBehaviour {
 		EventManager.OnTabMenuClose += HandleOnTabMenuClose;
 	}
 
+	void OnDestroy(){
+		EventManager.OnTabMenuClose -= HandleOnTabMenuClose;
+	}
+
 	void HandleOnTabMenuClose (int iA){
 		this.showDirectionIndicator(false);
 	}

@@ -26,6 +26,10 @@ public class gameController : MonoBehaviour {
 		EventManager.OnWindDirectionChange += HandleOnWindDirectionChange;	
 	}
 
+	void OnDestroy(){
+		EventManager.OnWindDirectionChange -= HandleOnWindDirectionChange;
+	}
+
 	void HandleOnWindDirectionChange (float fA){
 		gameController.savedWindDirection = fA;
 		this.saveGeneralGameData();

@@ -45,9 +45,15 @@ public class webCamController : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// The camera is stopped on quit to release the device.
+	/// The camera is stopped on quit, or when this object goes, to release the device.
 	/// </summary>
 	void OnApplicationQuit(){
 		webcamTexture.Stop();
+	}
+
+	void OnDestroy(){
+		if(webcamTexture != null){
+			webcamTexture.Stop();
+		}
 	}
 }

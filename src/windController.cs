@@ -25,6 +25,12 @@ public class windController : MonoBehaviour
 		EventManager.OnTabMenuClose += HandleOnTabMenuClose;
 	}
 
+	void OnDestroy ()
+	{
+		EventManager.OnWindIndicatorDisabled -= HandleOnWindIndicatorDisabled;
+		EventManager.OnTabMenuClose -= HandleOnTabMenuClose;
+	}
+
 	void HandleOnWindIndicatorDisabled ()
 	{
 		windDisabled = true;

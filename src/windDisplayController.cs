@@ -120,6 +120,12 @@ public class windDisplayController : MonoBehaviour
 		EventManager.OnWindIndicatorHide += HandleOnWindIndicatorHide;
 	}
 
+	void OnDestroy ()
+	{
+		EventManager.OnWindDirectionChange -= HandleOnWindDirectionChange;
+		EventManager.OnWindIndicatorHide -= HandleOnWindIndicatorHide;
+	}
+
 	void HandleOnWindIndicatorHide (bool activate)
 	{
 		// The flag also stops Update from restarting clips while hidden.
