@@ -75,9 +75,9 @@ namespace Tests {
 			Assert.False(Game.Scene.Find("levelController").GetComponent<levelController>().gameStarted);
 			Assert.Equal(1, Time.timeScale);
 
-			Run("tap EventManager DispatchOnPauseGame");
+			string readout = Line(Run("tap EventManager DispatchOnPauseGame"), "GyroCam");
 			Assert.Equal(0, Time.timeScale);
-			Assert.Contains("\"0.0 FPS\"", Line(Run("wait 1"), "GyroCam"));
+			Assert.Equal(readout, Line(Run("wait 1"), "GyroCam"));
 			Run("tap EventManager DispatchOnUnPauseGame");
 			Assert.Equal(1, Time.timeScale);
 		}

@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -48,6 +49,10 @@ namespace Tests {
 			SameAngle(Saved(), Yaw("windPointer"));
 			Assert.Contains("menuPanelManager: 4 UI_GameHUDController", Run("tap UI_WindIndicator EventCloseWindIndicator"));
 			Assert.False(Find("windIndicatorPlane").renderer.enabled);
+
+			// When the scene unloads, no static event keeps a handler of its objects.
+			PlayerLoop.Reset();
+			Assert.All(typeof(EventManager).GetFields(BindingFlags.Static | BindingFlags.NonPublic), e => Assert.Null(e.GetValue(null)));
 		}
 
 		[Fact]

@@ -149,7 +149,7 @@ public class EZAnimator : MonoBehaviour {
 	void Update() {
 		foreach (EZAnimation a in running.ToArray()) {
 			if (!running.Contains(a)) continue;
-			if (!a.target || a.Tick(Time.deltaTime)) running.Remove(a);
+			if (!a.target || a.Tick(Time.realDeltaTime)) running.Remove(a);
 		}
 	}
 }

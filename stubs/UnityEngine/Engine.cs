@@ -32,7 +32,8 @@ namespace UnityEngine {
 
 		public static void RunFrame(float deltaTime) {
 			Time.frameCount++;
-			Time.deltaTime = deltaTime;
+			Time.deltaTime = deltaTime * Time.timeScale;
+			Time.realDeltaTime = deltaTime;
 			Time.time += deltaTime * Time.timeScale;
 			Time.realtimeSinceStartup += deltaTime;
 			List<MonoBehaviour> list = new List<MonoBehaviour>(Scene.behaviours);
@@ -64,23 +65,26 @@ namespace UnityEngine {
 			foreach (MonoBehaviour mb in Scene.behaviours.ToArray()) if (Runs(mb)) mb.SendMessage("OnApplicationQuit");
 		}
 
-		/// <summary>Unloads the scene: every object goes, the clock and the device start over.</summary>
+		/// <summary>Unloads the scene: every object goes, with OnDestroy, and the clock and the device start over.</summary>
 		public static void Reset() {
 			foreach (GameObject go in Scene.objects) {
 				go.destroyed = true;
 				foreach (Component c in go.components) c.destroyed = true;
 			}
+			foreach (MonoBehaviour mb in Scene.behaviours) if (mb.awoken) mb.SendMessage("OnDestroy");
 			Scene.objects.Clear();
 			Scene.behaviours.Clear();
 			Time.frameCount = 0;
-			Time.time = Time.deltaTime = Time.realtimeSinceStartup = 0;
+			Time.time = Time.deltaTime = Time.realDeltaTime = Time.realtimeSinceStartup = 0;
 			Time.timeScale = 1;
 			Input.Reset();
 		}
 	}
 
 	public static class Time {
+		/// <summary>Scaled by timeScale, as in Unity: 0 while paused.</summary>
 		public static float deltaTime { get; internal set; }
+		internal static float realDeltaTime;
 		public static float time { get; internal set; }
 		public static float realtimeSinceStartup { get; internal set; }
 		public static int frameCount { get; internal set; }

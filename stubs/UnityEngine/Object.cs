@@ -58,12 +58,14 @@ namespace UnityEngine {
 					g.destroyed = true;
 					foreach (Component k in g.components) k.destroyed = true;
 					Scene.objects.Remove(g);
+					foreach (Component k in g.components) if (k is MonoBehaviour && ((MonoBehaviour)k).awoken) ((MonoBehaviour)k).SendMessage("OnDestroy");
 				}
 			} else if (c != null) {
 				MonoBehaviour mb = c as MonoBehaviour;
 				if (mb != null && mb.gameObject.activeInHierarchy) mb.Deactivate();
 				c.destroyed = true;
 				c.gameObject.components.Remove(c);
+				if (mb != null && mb.awoken) mb.SendMessage("OnDestroy");
 			} else {
 				obj.destroyed = true;
 			}
