@@ -34,7 +34,7 @@ namespace UnityEngine {
 			Time.frameCount++;
 			Time.deltaTime = deltaTime * Time.timeScale;
 			Time.realDeltaTime = deltaTime;
-			Time.time += deltaTime * Time.timeScale;
+			Time.time += Time.deltaTime;
 			Time.realtimeSinceStartup += deltaTime;
 			List<MonoBehaviour> list = new List<MonoBehaviour>(Scene.behaviours);
 			foreach (MonoBehaviour mb in list) {
@@ -54,7 +54,7 @@ namespace UnityEngine {
 				if (!go.activeInHierarchy) continue;
 				foreach (Component c in go.components) {
 					Animation a = c as Animation;
-					if (a != null && a.enabled) a.Advance(deltaTime * Time.timeScale);
+					if (a != null && a.enabled) a.Advance(Time.deltaTime);
 				}
 			}
 			foreach (MonoBehaviour mb in list) if (Runs(mb) && mb.started) mb.SendMessage("OnGUI");
@@ -71,7 +71,7 @@ namespace UnityEngine {
 				go.destroyed = true;
 				foreach (Component c in go.components) c.destroyed = true;
 			}
-			foreach (MonoBehaviour mb in Scene.behaviours) if (mb.awoken) mb.SendMessage("OnDestroy");
+			foreach (MonoBehaviour mb in Scene.behaviours) mb.Destroyed();
 			Scene.objects.Clear();
 			Scene.behaviours.Clear();
 			Time.frameCount = 0;

@@ -58,14 +58,14 @@ namespace UnityEngine {
 					g.destroyed = true;
 					foreach (Component k in g.components) k.destroyed = true;
 					Scene.objects.Remove(g);
-					foreach (Component k in g.components) if (k is MonoBehaviour && ((MonoBehaviour)k).awoken) ((MonoBehaviour)k).SendMessage("OnDestroy");
+					foreach (Component k in g.components) if (k is MonoBehaviour) ((MonoBehaviour)k).Destroyed();
 				}
 			} else if (c != null) {
 				MonoBehaviour mb = c as MonoBehaviour;
 				if (mb != null && mb.gameObject.activeInHierarchy) mb.Deactivate();
 				c.destroyed = true;
 				c.gameObject.components.Remove(c);
-				if (mb != null && mb.awoken) mb.SendMessage("OnDestroy");
+				if (mb != null) mb.Destroyed();
 			} else {
 				obj.destroyed = true;
 			}
@@ -359,6 +359,11 @@ namespace UnityEngine {
 		internal void Deactivate() {
 			coroutines.Clear();
 			if (awoken && enabled) SendMessage("OnDisable");
+		}
+
+		/// <summary>OnDestroy, for a behaviour that has woken.</summary>
+		internal void Destroyed() {
+			if (awoken) SendMessage("OnDestroy");
 		}
 
 		public Coroutine StartCoroutine(string methodName) {
