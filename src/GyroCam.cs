@@ -6,7 +6,7 @@ public class GyroCam : MonoBehaviour
     public GameObject CompassArrowRef;
 
     private Gyroscope gyro;
-    private float angleFromSceneNrth;
+    private float angleFromSceneNorth;
     private GameObject cameraProxy;
     public float locationBearing;
 
@@ -126,11 +126,11 @@ public class GyroCam : MonoBehaviour
             Vector3 crossRef = Vector3.Cross(Vector3.up, Vector3.forward);
             // This is the angle between the horizontal direction to the origin and +z. crossRef is
             // Vector3.right, and the side of it gives the sign.
-            angleFromSceneNrth = Vector3.Angle(-fromTarget, Vector3.forward);
+            angleFromSceneNorth = Vector3.Angle(-fromTarget, Vector3.forward);
             // A direction lying exactly along z gives a dot of 0 and takes the negative sign.
             float dot = Vector3.Dot(-fromTarget, crossRef) > 0 ? 1 : -1;
                 
-            angleFromSceneNrth = dot * angleFromSceneNrth;
+            angleFromSceneNorth = dot * angleFromSceneNorth;
 
 
 
@@ -158,7 +158,7 @@ public class GyroCam : MonoBehaviour
 
             // Arrow yaw is the tilt term minus true heading plus the scene angle. For example, 18
             // - 90 + 30 = -42 degrees about world up.
-            Quaternion compassRotation = Quaternion.AngleAxis(compassNormalized - Input.compass.trueHeading + angleFromSceneNrth, Vector3.up);
+            Quaternion compassRotation = Quaternion.AngleAxis(compassNormalized - Input.compass.trueHeading + angleFromSceneNorth, Vector3.up);
             CompassArrowRef.transform.rotation = compassRotation;
         }
     }

@@ -7,7 +7,7 @@ public class UI_GameHUDController : MonoBehaviour {
 	public UIButton 	puaseButtonRef;	
 	public UIPanelTab 	windTabRef;
 	
-	private bool hasStared;
+	private bool hasStarted;
 	
 	void Awake () {
 		SetupEventSubscriptions();
@@ -16,12 +16,12 @@ public class UI_GameHUDController : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		SetupEventSubscriptions();
-		hasStared = true;
+		hasStarted = true;
 		UpdateUI();
 	}
 	
 	void OnEnable () {
-		if(hasStared){
+		if(hasStarted){
 			UpdateUI();
 		}
 	}

@@ -58,9 +58,9 @@ public class UI_HitResults_Longship : MonoBehaviour {
 			UIhitLocations[currentShowingIndex].Hide(true);
 		}
 		randomSeedStep = (randomSeedStep + 1.17f) % hitCount;
-		int roleResult = Mathf.FloorToInt(randomSeedStep);
-		UIhitLocations[roleResult].Hide(false);
-		currentShowingIndex = roleResult;
+		int locationIndex = Mathf.FloorToInt(randomSeedStep);
+		UIhitLocations[locationIndex].Hide(false);
+		currentShowingIndex = locationIndex;
 		AudioSource.PlayClipAtPoint(ShipHitCycleRef, Camera.main.transform.position);
 	}
 	

@@ -29,8 +29,8 @@ public class UI_ShipTypesTabController : MonoBehaviour {
 		bool busseIsUnlocked = UI_UnlockBackerController.instance.getIsKeyUnlocked("B");
 		enableTabButton(UI_busseRef, busseIsUnlocked);
 		
-		bool lonshipIsUnlocked = UI_UnlockBackerController.instance.getIsKeyUnlocked("L");
-		enableTabButton(UI_lonshipRef, lonshipIsUnlocked);
+		bool longshipIsUnlocked = UI_UnlockBackerController.instance.getIsKeyUnlocked("L");
+		enableTabButton(UI_lonshipRef, longshipIsUnlocked);
 		
 		bool merchantIsUnlocked = UI_UnlockBackerController.instance.getIsKeyUnlocked("M");
 		enableTabButton(UI_merchantRef, merchantIsUnlocked);
@@ -49,8 +49,8 @@ public class UI_ShipTypesTabController : MonoBehaviour {
 		//player tab button
 		float alpha = (enable == true) ? 1 : .3f;
 		tab.SetColor(new Color(tab.color.r, tab.color.g, tab.color.b, alpha));
-		float apha2 = (enable == true) ? 1 : .25f;
-		tab.spriteText.SetColor(new Color(tab.spriteText.color.r, tab.spriteText.color.g, tab.spriteText.color.b, apha2));
+		float textAlpha = (enable == true) ? 1 : .25f;
+		tab.spriteText.SetColor(new Color(tab.spriteText.color.r, tab.spriteText.color.g, tab.spriteText.color.b, textAlpha));
 	}
 	
 }

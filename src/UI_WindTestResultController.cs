@@ -24,8 +24,8 @@ public class UI_WindTestResultController : MonoBehaviour {
 	void updateUI(){
 		// The result is read fresh every time the panel is shown, so each showing reflects the
 		// latest wind test.
-		bool didWinTestSucceed = windController.instance.getDidWindTestSucceed();
-		if(didWinTestSucceed){
+		bool didWindTestSucceed = windController.instance.getDidWindTestSucceed();
+		if(didWindTestSucceed){
 			AudioSource.PlayClipAtPoint(windChangeSound,Camera.main.transform.position);
 
 			this.TitleResultTextRef.Text = "[#FFFFFF]WIND DIRECTION\n[#FEBF10]CHANGED";

@@ -27,7 +27,7 @@ public class UI_meleeAttackResults : MonoBehaviour {
 
 		string attackerColor = "[#CA1C15]";
 		string defenderColor = "[#CA1C15]";
-		string WinningCombatent = diceController.instance.getDidMeleeAttackerWin();
+		string WinningCombatant = diceController.instance.getDidMeleeAttackerWin();
 
 		//Just some display logic.
 		int AttackerTotal = diceController.instance.meleeResultAttackerRoll+System.Convert.ToInt16(diceController.instance.meleeResultAttackerModifier);
@@ -50,12 +50,12 @@ public class UI_meleeAttackResults : MonoBehaviour {
 
 		// The string values must match those returned by diceController.getDidMeleeAttackerWin.
 		// Any other value, including "draw", falls to the grey draw branch.
-		if(WinningCombatent=="attacker"){
+		if(WinningCombatant=="attacker"){
 			attackerColor = "[#58CF00]";
 			this.WinTextRef.Text = "ATTACKER WINS";
 			this.LoserTextActionRef.Text = "[#FFFFFF]DEFENDER UNCONSCIOUS\nREMOVE 1 SHIELD FROM DEFENDERS SHIP";
 		}
-		else if(WinningCombatent=="defender"){
+		else if(WinningCombatant=="defender"){
 			defenderColor = "[#58CF00]";
 			this.WinTextRef.Text = "DEFENDER WINS";
 			this.LoserTextActionRef.Text = "[#FFFFFF]ATTACKER UNCONSCIOUS";

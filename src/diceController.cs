@@ -72,12 +72,12 @@ public class diceController : MonoBehaviour {
 	/// <summary>
 	/// Random.Range with ints excludes the maximum, so this gives 1 to 6.
 	/// </summary>
-	private int randomRollMthod(){
+	private int randomRollMethod(){
 		return Random.Range(1, 7);
 	}
 
 	private void performRandomRoll(){
-		this.randomRollResults = this.randomRollMthod();
+		this.randomRollResults = this.randomRollMethod();
 	}
 
 	private void performRandomDirection(){
@@ -121,13 +121,13 @@ public class diceController : MonoBehaviour {
 	}
 
 	public void performMeleeAttackerRoll(float modifier){
-		this.meleeResultAttackerRoll = this.randomRollMthod();
+		this.meleeResultAttackerRoll = this.randomRollMethod();
 		this.meleeResultAttackerModifier = modifier;
 	}
 
 	public void performMeleeDefenderRoll(float modifier){
 		//Get random Modifier is selected.
-		this.meleeResultDefenderRoll = this.randomRollMthod();
+		this.meleeResultDefenderRoll = this.randomRollMethod();
 		this.meleeResultDefenderModifier = modifier;
 	}
 
@@ -140,7 +140,7 @@ public class diceController : MonoBehaviour {
 	/// draw and a higher attacker total wins.
 	/// </summary>
 	public string getDidMeleeAttackerWin(){
-		string WinningCombatent = "attacker";
+		string WinningCombatant = "attacker";
 		//expection
 		//DEFENDER ROLL6=6 ATTACKER = 1;
 		if(this.meleeResultAttackerRoll==1 && this.meleeResultDefenderRoll==6){ //DEFENDER WINS. ALWAYS
@@ -151,12 +151,12 @@ public class diceController : MonoBehaviour {
 		int DefenderTotal = this.meleeResultDefenderRoll+System.Convert.ToInt16(this.meleeResultDefenderModifier);
 		//attackeronus check
 		if(AttackerTotal<DefenderTotal){
-			WinningCombatent = "defender";
+			WinningCombatant = "defender";
 		}
 		if(AttackerTotal==DefenderTotal){
-			WinningCombatent = "draw";
+			WinningCombatant = "draw";
 		}
-		return WinningCombatent;
+		return WinningCombatant;
 	}
 
 	//UI_Methods
@@ -216,7 +216,7 @@ public class diceController : MonoBehaviour {
 		//Show a dice Roll for each number.
 		this.diceNumberRollResults = new List<int>(this.numberOfDiceToRoll);
 		for(int i=0;i<this.numberOfDiceToRoll;i++){
-			int val = this.randomRollMthod();
+			int val = this.randomRollMethod();
 			this.diceNumberRollResults.Add(val);
 		}
 		this.centerPanelManagerRef.BringIn(17);

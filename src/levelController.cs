@@ -19,12 +19,12 @@ public class levelController : MonoBehaviour {
 	/// closes the indicator.
 	/// </summary>
 	public void startLevel(){
-		this.luanchWindIndicator();
+		this.launchWindIndicator();
 		this.gameStarted = true;
 	}
 
 	public void startLevelWithData(){
-		this.luanchWindIndicatorWithData();
+		this.launchWindIndicatorWithData();
 		this.gameStarted = true;
 	}
 	
@@ -33,11 +33,11 @@ public class levelController : MonoBehaviour {
 		this.closeWindIndicator();
 	}
 
-	public void luanchWindIndicatorWithData(){
+	public void launchWindIndicatorWithData(){
 		this.windControllerRef.startWindIndicatorWithSavedWind(gameController.savedWindDirection);
 	}
 
-	public void luanchWindIndicator(){
+	public void launchWindIndicator(){
 		this.windControllerRef.startWindIndicator();
 	}
 
