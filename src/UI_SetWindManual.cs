@@ -8,14 +8,14 @@ public class UI_SetWindManual : MonoBehaviour {
 	public UIButton 	touchAreaRef;
 	public UIButton 	confirmWindChangeRef;
 	
-	private Plane XYPlane;
+	private Plane XZPlane;
 	private Vector3 touchPos = Vector3.zero;
 	private float previewAngle;
 	
 	// Use this for initialization
 	void Start () {
-		XYPlane	= new Plane(Vector3.up, Vector3.zero);
-		touchAreaRef.AddInputDelegate(MyDelegate);
+		XZPlane	= new Plane(Vector3.up, Vector3.zero);
+		touchAreaRef.AddInputDelegate(HandleTouchAreaInput);
 		EventManager.OnTabMenuClose += HandleOnTabMenuClose;
 	}
 	
@@ -31,7 +31,7 @@ public class UI_SetWindManual : MonoBehaviour {
 		confirmWindChangeRef.gameObject.SetActive(false);
 	}
 	
-	void MyDelegate(ref POINTER_INFO ptr)
+	void HandleTouchAreaInput(ref POINTER_INFO ptr)
     {
 		bool isDown = false;
 		if (ptr.evt == POINTER_INFO.INPUT_EVENT.PRESS || ptr.evt == POINTER_INFO.INPUT_EVENT.TAP) {
@@ -64,7 +64,7 @@ public class UI_SetWindManual : MonoBehaviour {
 		if(touchPos != Vector3.zero){
 			Ray TouchRay = UnityEngine.Camera.main.ViewportPointToRay(new Vector3((touchPos.x/Screen.width), (touchPos.y/Screen.height), 0));
 			float rayDistance;
-			if (XYPlane.Raycast (TouchRay, out rayDistance)){
+			if (XZPlane.Raycast (TouchRay, out rayDistance)){
 				Vector3 point = TouchRay.GetPoint (rayDistance);
 				point.Normalize();
 				//determin angle

@@ -33,8 +33,8 @@ public class UI_TabMenuHelper : MonoBehaviour {
 		}
 		for (int i = 0; i < tabButtons.Count; i += 1) {
 			GameObject ibutton 	= tabButtons[i];
-			UIPanelTab am 		= ibutton.transform.GetComponent<UIPanelTab>();
-			am.AddValueChangedDelegate(MyDelegate);
+			UIPanelTab tab 		= ibutton.transform.GetComponent<UIPanelTab>();
+			tab.AddValueChangedDelegate(HandleTabValueChanged);
 		}
 		EventManager.OnTabMenuClose += HandleOnTabMenuClose;
 	}
@@ -132,7 +132,7 @@ public class UI_TabMenuHelper : MonoBehaviour {
 		}
 	}
 	
-	void MyDelegate(IUIObject obj)
+	void HandleTabValueChanged(IUIObject obj)
     {
 		UIPanelTab thisTab 		= obj.transform.GetComponent<UIPanelTab>();
 		for (int i = 0; i < tabButtons.Count; i += 1) {

@@ -27,8 +27,8 @@ public class UI_UnlockBackerController : MonoBehaviour {
 	void Start () {
 		loadLocalData();
 		checkForBackerDataUpdate();
-		inputTextRef.SetValidationDelegate(MyValidator);
-		inputTextPasswordRef.SetValidationDelegate(MyValidator);
+		inputTextRef.SetValidationDelegate(HideErrorOnTyping);
+		inputTextPasswordRef.SetValidationDelegate(HideErrorOnTyping);
 	}
 	
 	public bool hasBeenActivated(){
@@ -52,7 +52,7 @@ public class UI_UnlockBackerController : MonoBehaviour {
 		return false;
 	}
 	
-	string MyValidator (UITextField field, string text, ref int insertionPoint) {
+	string HideErrorOnTyping (UITextField field, string text, ref int insertionPoint) {
 		errorMsgRef.Hide(true);
 		return text;
 	}

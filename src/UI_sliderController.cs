@@ -10,7 +10,7 @@ public class UI_sliderController : MonoBehaviour {
 	public UI_sliderController attackerControlRef;
 	public AudioClip diceRollSound;
 
-	private float multiplierValue;
+	private float modifierValue;
 	private List<GameObject> sliderPoints = new List<GameObject>(11);
 	private float snapPointsNum = 11;
 	public bool isAttacker = true;
@@ -37,7 +37,7 @@ public class UI_sliderController : MonoBehaviour {
 		//hide the template.
 		this.numberPointLinePrefab.GetComponent<UIButton>().Hide(true);
 
-		this.sliderRef.AddInputDelegate(MyInputDelegate);	
+		this.sliderRef.AddInputDelegate(HandleSliderInput);	
 		this.updateUI();
 		// hasStarted is set after the first updateUI, so OnEnable does not reset the slider before
 		// the markers exist.
@@ -55,7 +55,7 @@ public class UI_sliderController : MonoBehaviour {
 	/// </summary>
 	void updateUI(){
 		this.hasRolled = false;
-		this.multiplierValue = 0;
+		this.modifierValue = 0;
 		this.sliderRef.Value = 0.5f;
 		this.UI_AttackTxtReadingRef.Text = "0";
 		//update colors for hide or unhide
@@ -85,10 +85,10 @@ public class UI_sliderController : MonoBehaviour {
 	}
 
 
-	void MyInputDelegate (ref POINTER_INFO ptr){
+	void HandleSliderInput (ref POINTER_INFO ptr){
 		bool updateReadout = false;
 		if (ptr.evt == POINTER_INFO.INPUT_EVENT.DRAG){ //Update while dragging.
-			this.multiplierValue = this.getMultiplierValue(this.sliderRef.Value);
+			this.modifierValue = this.getModifierValue(this.sliderRef.Value);
 			updateReadout = true;
 		}
 
@@ -96,7 +96,7 @@ public class UI_sliderController : MonoBehaviour {
 		if (ptr.evt == POINTER_INFO.INPUT_EVENT.RELEASE || ptr.evt == POINTER_INFO.INPUT_EVENT.TAP || ptr.evt == POINTER_INFO.INPUT_EVENT.RELEASE_OFF )
 		{
 			updateReadout = true;
-			this.multiplierValue = this.getMultiplierValue(this.sliderRef.Value);
+			this.modifierValue = this.getModifierValue(this.sliderRef.Value);
 			//Reposition to nearest marker!
 			float temp = this.snapPointsNum*this.sliderRef.Value;
 			float roundVal = Mathf.Round(temp/this.snapPointsNum * 10f) / 10f;
@@ -105,7 +105,7 @@ public class UI_sliderController : MonoBehaviour {
 		if(updateReadout){
 			// A positive modifier gets a "&" prefix, which is presumably a glyph in the font such
 			// as a plus sign. Zero and negative values print as plain numbers.
-			string readout = multiplierValue>0 ? "&"+multiplierValue.ToString() : multiplierValue.ToString(); 
+			string readout = modifierValue>0 ? "&"+modifierValue.ToString() : modifierValue.ToString(); 
 			this.UI_AttackTxtReadingRef.Text = readout;
 		}
 	}
@@ -114,7 +114,7 @@ public class UI_sliderController : MonoBehaviour {
 	/// The slider's 0–1 range maps to a modifier from -5 to +5. For example, 0.5 gives 0, 0.8 gives
 	/// 3 and 1 gives 5.
 	/// </summary>
-	private float getMultiplierValue(float sliderVal){
+	private float getModifierValue(float sliderVal){
 		float mod = Mathf.Round(10.0f*sliderVal-5);
 		return mod;	
 	}
@@ -128,7 +128,7 @@ public class UI_sliderController : MonoBehaviour {
 		this.hideControlDisplay(true);
 		if(this.isAttacker){
 			this.hasRolled = true;
-			diceController.instance.performMeleeAttackerRoll(this.multiplierValue);
+			diceController.instance.performMeleeAttackerRoll(this.modifierValue);
 			if(this.defenderControlRef.hasRolled){
 				AudioSource.PlayClipAtPoint(diceRollSound,Camera.main.transform.position);
 				diceController.instance.determineMeleeAttackResults();
@@ -136,7 +136,7 @@ public class UI_sliderController : MonoBehaviour {
 		}
 		else{
 			this.hasRolled = true;
-			diceController.instance.performMeleeDefenderRoll(this.multiplierValue);
+			diceController.instance.performMeleeDefenderRoll(this.modifierValue);
 			if(this.attackerControlRef.hasRolled){
 				AudioSource.PlayClipAtPoint(diceRollSound,Camera.main.transform.position);
 				diceController.instance.determineMeleeAttackResults();
