@@ -210,7 +210,7 @@ public class UI_UnlockBackerController : MonoBehaviour {
 	}
 	
 	public void EventProcessUserLogin(){
-		if(inputTextRef.Text.Length > 0f && inputTextPasswordRef.Text.Length > 0){
+		if(inputTextRef.Text.Length > 0 && inputTextPasswordRef.Text.Length > 0){
 			processUserLogin();
 		}else{
 			errorMsgRef.Text = ("[#FF0000]please enter a valid\nuser email / password").ToUpper();

@@ -39,7 +39,7 @@ public class UI_meleeAttackResults : MonoBehaviour {
 		// Attacker 1 against defender 6 is the automatic defender win in getDidMeleeAttackerWin.
 		// Here the modifier totals are dropped from the display.
 		if(diceController.instance.meleeResultAttackerRoll==1 && diceController.instance.meleeResultDefenderRoll==6){
-			defenderColor = defenderstring = diceController.instance.meleeResultDefenderRoll.ToString();
+			defenderstring = diceController.instance.meleeResultDefenderRoll.ToString();
 			attackerstring = diceController.instance.meleeResultAttackerRoll.ToString();
 		}
 

@@ -23,7 +23,7 @@ public class diceController : MonoBehaviour {
 		instance = this;
 		// The RNG is seeded from the current time. Ticks is truncated to int before dividing, so
 		// the seed wraps but still changes with each run.
-		int val = Mathf.RoundToInt((int)System.Convert.ToInt64(System.DateTime.UtcNow.Ticks)/1000);
+		int val = (int)System.DateTime.UtcNow.Ticks/1000;
 		Random.seed = val;
 	}
 	

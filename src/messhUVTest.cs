@@ -10,11 +10,8 @@ public class messhUVTest : MonoBehaviour {
 		// renderers.
 		Mesh mesh = (Mesh)Instantiate(skinMeshRenderer.sharedMesh);
 		skinMeshRenderer.sharedMesh = mesh;
-		Vector3[] vertices = mesh.vertices;
-		Vector2[] uv = new Vector2[vertices.Length];
-		// This reads the UVs of the copied mesh. The array allocated just above is replaced by
-		// this one.
-		uv = gameObject.GetComponent<SkinnedMeshRenderer>().sharedMesh.uv;
+		// This reads the UVs of the copied mesh.
+		Vector2[] uv = mesh.uv;
 		for (var i = 0; i < uv.Length; i++) {
 			Debug.Log(uv[i].x+"_"+uv[i].y);
 			// The V coordinate is shifted up by half, moving the texture lookup to the upper half

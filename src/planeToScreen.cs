@@ -35,9 +35,9 @@ public class planeToScreen : MonoBehaviour {
 	void OnGUI(){
 
 		// This builds a debug string of screen size in inches and DPI, but never draws it.
-		float ScreenHeight = (float)Screen.height/(float)Screen.dpi;
+		float ScreenHeight = Screen.height/Screen.dpi;
 		string PlaneScaleString = "height: "+ScreenHeight.ToString()+"("+ Screen.height.ToString()+") ";
-		ScreenHeight = (float)Screen.width/(float)Screen.dpi;
-		PlaneScaleString = PlaneScaleString+"width: "+ScreenHeight.ToString()+"("+Screen.width.ToString()+") DPI IS:"+Screen.dpi+" MODEL:"+SystemInfo.deviceModel;
+		float ScreenWidth = Screen.width/Screen.dpi;
+		PlaneScaleString = PlaneScaleString+"width: "+ScreenWidth.ToString()+"("+Screen.width.ToString()+") DPI IS:"+Screen.dpi+" MODEL:"+SystemInfo.deviceModel;
 	}
 }

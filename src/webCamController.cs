@@ -18,7 +18,7 @@ public class webCamController : MonoBehaviour {
 		float videoRotationAngle = webcamTexture.videoRotationAngle;
 		// The extra 180° flips the feed. The shader must expose a _Rotation matrix.
 		Quaternion quaternion = Quaternion.Euler(0, 0, 180+videoRotationAngle);
-		Matrix4x4 rotationMatrix = Matrix4x4.TRS(Vector3.zero,quaternion,new Vector3(1,1,1));
+		Matrix4x4 rotationMatrix = Matrix4x4.TRS(Vector3.zero,quaternion,Vector3.one);
 		this.gameObject.renderer.material.SetMatrix("_Rotation",rotationMatrix);
 		this.scaleToScreen();
 	}

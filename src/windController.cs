@@ -67,8 +67,7 @@ public class windController : MonoBehaviour
 
 	public bool getDidWindTestSucceed ()
 	{
-		bool ret = windTestChangeResult;
-		return ret;
+		return windTestChangeResult;
 	}
 
 	public void showWindDirectionGhost (bool show)

@@ -45,9 +45,7 @@ public class windDisplayController : MonoBehaviour
 			Mesh mesh = (Mesh) Instantiate(meshRendRef.sharedMesh);
 			meshRendRef.sharedMesh = mesh;
 
-			Vector3[] vertices = mesh.vertices;
-			Vector2[] uv = new Vector2[vertices.Length];
-			uv = meshRendRef.sharedMesh.uv;
+			Vector2[] uv = mesh.uv;
 			int j = 0;
 			// A random vertical UV shift in [0,1] makes each streak's texture start at a different
 			// point.
